@@ -236,6 +236,10 @@ namespace SupportLibrary.BackupData
                 error = proc.StandardError.ReadToEnd();
 
             }
+            catch (CommonException)
+            {
+                throw;
+            }
             catch (System.Exception ex)
             {
                 error = ex.ToString();
@@ -247,7 +251,8 @@ namespace SupportLibrary.BackupData
                     proc.Close();
                 }
 
-                // As in backup, any standard-error text or caught exception becomes code 14.
+                // As in backup, any standard-error text or other caught exception becomes code 14;
+                // the CommonException for a missing mysql.exe keeps its code 10.
                 if (error != "")
                 {
                     CommonException ex = new CommonException();

@@ -68,7 +68,7 @@ namespace SupportLibrary.Forms
                 // Only the width follows the text; the height is left as it is.
                 SizeF size = getMaxSize(getLineColect(Message), g, this.lb_Message.Font);
                 // Setting Size raises SizeChanged, which re-centres the button panel.
-                this.Size = new Size(MINSIZE + (int)size.Width, this.Size.Height);
+                this.Size = new Size(Math.Max(this.MinimumSize.Width, MINSIZE + (int)size.Width), this.Size.Height);
             }
 
         }

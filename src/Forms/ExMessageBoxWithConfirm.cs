@@ -69,7 +69,7 @@ namespace SupportLibrary.Forms
             {
                 return new ExMessageBoxRequest();
             }
-            return new ExMessageBox();
+            return new WithConfirmForm.ExMessageBox();
         }
     }
 }
