@@ -55,6 +55,7 @@ namespace ExControls
                 if (value != null) base.Value = value.Value;
                 empty = value == null;
                 CustomFormat = empty ? " " : "dd/MM/yyyy";
+                Invalidate();
             }
         }
 
