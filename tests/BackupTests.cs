@@ -73,6 +73,16 @@ namespace SupportLibrary.Tests
         }
 
         [Fact]
+        public void Restore_into_a_dropped_database_creates_it_and_brings_the_rows_back()
+        {
+            string file = Path.Combine(dir, "drop.sql");
+            manager.HandBackup(file);
+            TestDb.Exec("DROP DATABASE " + TestDb.Info().DBName);
+            manager.Restore(file);
+            Assert.Equal("Trần Thị Bình", TestDb.Exec("SELECT FullName FROM patient WHERE PatientId = 8"));
+        }
+
+        [Fact]
         public void Timer_runs_the_first_backup_only_at_its_time_then_DaySwap_days_after_the_last()
         {
             config.AddConfig("LAST_BACKUP_INFO", null);

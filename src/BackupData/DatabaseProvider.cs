@@ -53,7 +53,8 @@ namespace SupportLibrary.BackupData
         }
 
         /// <summary>
-        /// Opens with Database set, so a successful open means the named database is reachable.
+        /// Opens with Database set, so a successful open means the named database is reachable;
+        /// the server's "Unknown database" error (1049) answers false.
         /// </summary>
         public bool existDatabase(ConnectInfo connectInfo)
         {
@@ -62,7 +63,14 @@ namespace SupportLibrary.BackupData
             string connetStr = getStringConnection(connectInfo);
 
             MySqlConnection conn = new MySqlConnection(connetStr);
-            conn.Open();
+            try
+            {
+                conn.Open();
+            }
+            catch (MySqlException ex) when (ex.Number == 1049)
+            {
+                return false;
+            }
             if (conn.State == System.Data.ConnectionState.Closed || conn.State == System.Data.ConnectionState.Broken)
             {
                 exist = false;
@@ -139,9 +147,11 @@ namespace SupportLibrary.BackupData
                 // Execute new process.
                 proc = System.Diagnostics.Process.Start(procStartInfo);
 
-                // ReadToEnd returns when mysqldump closes its output, normally at exit. Kill only
-                // handles a process still running after that.
+                // ReadToEnd returns when mysqldump closes its output, a little before it exits, so
+                // it is given up to 10 000 ms (10 s) to exit. Kill only handles a process still
+                // running after that.
                 string procout = proc.StandardOutput.ReadToEnd();
+                proc.WaitForExit(10000);
 
                 if (!proc.HasExited)
                 {
