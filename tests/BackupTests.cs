@@ -83,6 +83,30 @@ namespace SupportLibrary.Tests
         }
 
         [Fact]
+        public void Backup_and_restore_keep_the_text_under_a_console_code_page_other_than_UTF8()
+        {
+            string file = Path.Combine(dir, "codepage.sql");
+            System.Text.Encoding output = Console.OutputEncoding, input = Console.InputEncoding;
+            try
+            {
+                Console.OutputEncoding = Console.InputEncoding = System.Text.Encoding.GetEncoding(1258);
+                manager.HandBackup(file);
+                Assert.Contains("(7,'Nguyễn Văn An')", File.ReadAllText(file));
+
+                TestDb.Exec("UPDATE patient SET FullName = 'x' WHERE PatientId = 7");
+                System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+                manager.Restore(file);
+                Assert.True(watch.ElapsedMilliseconds < 5000, "mysql was left waiting for more input");
+                Assert.Equal("Nguyễn Văn An", TestDb.Exec("SELECT FullName FROM patient WHERE PatientId = 7"));
+            }
+            finally
+            {
+                Console.OutputEncoding = output;
+                Console.InputEncoding = input;
+            }
+        }
+
+        [Fact]
         public void Timer_runs_the_first_backup_only_at_its_time_then_DaySwap_days_after_the_last()
         {
             config.AddConfig("LAST_BACKUP_INFO", null);

@@ -124,6 +124,7 @@ namespace SupportLibrary.BackupData
             file_app = new FileInfo(mysql_path);
             if (!file_app.Exists)
             {
+                sw.Close();
                 CommonException ex = new CommonException();
                 ex.ErrorCode = 9;
                 throw (ex);
@@ -137,6 +138,9 @@ namespace SupportLibrary.BackupData
                 procStartInfo.RedirectStandardError = true;
                 procStartInfo.RedirectStandardInput = false;
                 procStartInfo.RedirectStandardOutput = true;
+                // mysqldump writes UTF-8 (--default-character-set=utf8), whatever the console's
+                // code page.
+                procStartInfo.StandardOutputEncoding = Encoding.UTF8;
                 procStartInfo.CreateNoWindow = true;
                 procStartInfo.Arguments = myParams;
 
@@ -172,6 +176,7 @@ namespace SupportLibrary.BackupData
             }
             finally
             {
+                sw.Close();
                 if (proc != null)
                 {
                     proc.Close();
@@ -229,12 +234,16 @@ namespace SupportLibrary.BackupData
                 // Import the SQL script by calling ReadToEnd on the input StreamReader. 
                 StringBuilder read = new StringBuilder();
                 read.Append(sr.ReadToEnd());
+                sr.Close();
 
                 // Execute new process.
                 proc = System.Diagnostics.Process.Start(procStartInfo);
 
-                // Import the SQL script by calling WriteLine text from escaped text of process.
-                proc.StandardInput.WriteLine(read.ToString());
+                // The script is written as UTF-8, as mysql is told to read it, whatever the console's
+                // code page; closing standard input then lets mysql end when the script is done.
+                byte[] script = new UTF8Encoding(false).GetBytes(read.ToString() + Environment.NewLine);
+                proc.StandardInput.BaseStream.Write(script, 0, script.Length);
+                proc.StandardInput.Close();
                 // Waits at most 10 000 ms (10 s). A process still running after that is killed.
                 proc.WaitForExit(10000);
 
