@@ -26,18 +26,19 @@ namespace SupportLibrary.Tests
         [Fact]
         public void Show_returns_the_button_clicked_with_caption_message_and_icon()
         {
-            Form seen = null;
-            string message = null;
+            string caption = null, message = null;
+            Image icon = null;
             DialogResult result = Dialogs.Answer(() => ExMessageBox.Show("Xóa lịch hẹn?", "Xác nhận", MessageBoxButtons.YesNo, MessageBoxIcon.Question), form =>
             {
-                seen = form;
+                caption = form.Text;
                 message = form.Controls.Find("lb_Message", true)[0].Text;
+                icon = form.Controls.Find("panel_Icon", true)[0].BackgroundImage;
                 Dialogs.Click(form, "bt_No");
             });
             Assert.Equal(DialogResult.No, result);
-            Assert.Equal("Xác nhận", seen.Text);
+            Assert.Equal("Xác nhận", caption);
             Assert.Equal("Xóa lịch hẹn?", message);
-            Assert.NotNull(seen.Controls.Find("panel_Icon", true)[0].BackgroundImage);
+            Assert.NotNull(icon);
         }
 
         [Fact]

@@ -67,6 +67,7 @@ namespace SupportLibrary.Forms
                 Graphics g = Graphics.FromHwnd(this.Handle);
                 // Only the width follows the text; the height is left as it is.
                 SizeF size = getMaxSize(getLineColect(Message), g, this.lb_Message.Font);
+                g.Dispose();
                 // Setting Size raises SizeChanged, which re-centres the button panel.
                 this.Size = new Size(Math.Max(this.MinimumSize.Width, MINSIZE + (int)size.Width), this.Size.Height);
             }
@@ -140,43 +141,51 @@ namespace SupportLibrary.Forms
         /// </summary>
         public static DialogResult Show(string text)
         {
-            ExMessageBox exMessageBox = new ExMessageBox();
-            exMessageBox.Text = "";
-            exMessageBox.Message = text;
-            exMessageBox.Buttons = MessageBoxButtons.OK;
-            exMessageBox.ShowDialog();
-            return exMessageBox.DialogResult;
+            using (ExMessageBox exMessageBox = new ExMessageBox())
+            {
+                exMessageBox.Text = "";
+                exMessageBox.Message = text;
+                exMessageBox.Buttons = MessageBoxButtons.OK;
+                exMessageBox.ShowDialog();
+                return exMessageBox.DialogResult;
+            }
         }
 
         public static DialogResult Show(string text, string caption)
         {
-            ExMessageBox exMessageBox = new ExMessageBox();
-            exMessageBox.Text = caption;
-            exMessageBox.Buttons = MessageBoxButtons.OK;
-            exMessageBox.Message = text;
-            exMessageBox.ShowDialog();
-            return exMessageBox.DialogResult;
+            using (ExMessageBox exMessageBox = new ExMessageBox())
+            {
+                exMessageBox.Text = caption;
+                exMessageBox.Buttons = MessageBoxButtons.OK;
+                exMessageBox.Message = text;
+                exMessageBox.ShowDialog();
+                return exMessageBox.DialogResult;
+            }
         }
 
         public static DialogResult Show(string text, string caption, MessageBoxButtons button)
         {
-            ExMessageBox exMessageBox = new ExMessageBox();
-            exMessageBox.Text = caption;
-            exMessageBox.Buttons = button;
-            exMessageBox.Message = text;
-            exMessageBox.ShowDialog();
-            return exMessageBox.DialogResult;
+            using (ExMessageBox exMessageBox = new ExMessageBox())
+            {
+                exMessageBox.Text = caption;
+                exMessageBox.Buttons = button;
+                exMessageBox.Message = text;
+                exMessageBox.ShowDialog();
+                return exMessageBox.DialogResult;
+            }
         }
 
         public static DialogResult Show(string text, string caption, MessageBoxButtons button, MessageBoxIcon icon)
         {
-            ExMessageBox exMessageBox = new ExMessageBox();
-            exMessageBox.Text = caption;
-            exMessageBox.Buttons = button;
-            exMessageBox.Message = text;
-            exMessageBox.Icon = icon;
-            exMessageBox.ShowDialog();
-            return exMessageBox.DialogResult;
+            using (ExMessageBox exMessageBox = new ExMessageBox())
+            {
+                exMessageBox.Text = caption;
+                exMessageBox.Buttons = button;
+                exMessageBox.Message = text;
+                exMessageBox.Icon = icon;
+                exMessageBox.ShowDialog();
+                return exMessageBox.DialogResult;
+            }
         }
 
         /// <summary>
@@ -184,13 +193,15 @@ namespace SupportLibrary.Forms
         /// </summary>
         public static DialogResult Show(IWin32Window hWnd, string text, string caption, MessageBoxButtons button, MessageBoxIcon icon)
         {
-            ExMessageBox exMessageBox = new ExMessageBox();
-            exMessageBox.Text = caption;
-            exMessageBox.Buttons = button;
-            exMessageBox.Message = text;
-            exMessageBox.Icon = icon;
-            exMessageBox.ShowDialog(hWnd);
-            return exMessageBox.DialogResult;
+            using (ExMessageBox exMessageBox = new ExMessageBox())
+            {
+                exMessageBox.Text = caption;
+                exMessageBox.Buttons = button;
+                exMessageBox.Message = text;
+                exMessageBox.Icon = icon;
+                exMessageBox.ShowDialog(hWnd);
+                return exMessageBox.DialogResult;
+            }
         }
         #endregion Show
         #region Event - Button click

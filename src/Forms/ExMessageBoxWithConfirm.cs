@@ -17,6 +17,7 @@ namespace SupportLibrary.Forms
             IMessageBoxWithConfirm frm = getForm(adminShow);
             DialogResult result = frm.Show(text);
             saveConfig(frm, configName);
+            ((Form)frm).Dispose();
             return result;
         }
 
@@ -27,6 +28,7 @@ namespace SupportLibrary.Forms
             IMessageBoxWithConfirm frm = getForm(adminShow);
             DialogResult result = frm.Show(text, caption, handle);
             saveConfig(frm, configName);
+            ((Form)frm).Dispose();
             return result;
         }
 

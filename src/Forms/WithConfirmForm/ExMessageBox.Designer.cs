@@ -19,6 +19,7 @@ namespace SupportLibrary.Forms.WithConfirmForm
                 lb_Message.Text = value;
                 System.Drawing.Graphics g = this.CreateGraphics();
                 System.Drawing.SizeF size = ExMessageBox.getMaxSize(ExMessageBox.getLineColect(Message),g,this.lb_Message.Font);
+                g.Dispose();
                 this.Size = new System.Drawing.Size(Math.Max(this.MinimumSize.Width, ExMessageBox.MINSIZE + (int)size.Width), this.Size.Height);
             }
         }

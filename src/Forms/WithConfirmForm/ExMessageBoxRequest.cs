@@ -47,6 +47,7 @@ namespace SupportLibrary.Forms.WithConfirmForm
             this.StartPosition = FormStartPosition.CenterScreen;
             System.Drawing.Graphics g = this.CreateGraphics();            
             System.Drawing.SizeF size = ExMessageBoxRequest.getMaxSize(ExMessageBoxRequest.getLineColect(text),g,this.lb_Message.Font);
+            g.Dispose();
             // Only the width changes. For example, a widest line of 300 px gives a form 380 px
             // wide, and the height is kept.
             this.Size = new System.Drawing.Size(ExMessageBoxRequest.MINSIZE + (int)size.Width, this.Size.Height);
@@ -59,6 +60,7 @@ namespace SupportLibrary.Forms.WithConfirmForm
             this.StartPosition = FormStartPosition.CenterScreen;
             System.Drawing.Graphics g = this.CreateGraphics();
             System.Drawing.SizeF size = ExMessageBoxRequest.getMaxSize(ExMessageBoxRequest.getLineColect(text), g, this.lb_Message.Font);
+            g.Dispose();
             this.Size = new System.Drawing.Size(ExMessageBoxRequest.MINSIZE + (int)size.Width, this.Size.Height);
             this.Message = text;
             return this.ShowDialog();
