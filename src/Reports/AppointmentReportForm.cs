@@ -288,13 +288,16 @@ namespace SupportLibrary.Reports
 
         /// <summary>
         /// A new report object is built on every search, so the viewer always shows the current
-        /// filters.
+        /// filters; the one it replaces is closed.
         /// </summary>
         private void InitReport()
         {
             appointment_rp _Report = new appointment_rp();
             _Report.SetDataSource(FillDataToReport());
+            appointment_rp _Old = this.crystalReportViewer.ReportSource as appointment_rp;
             this.crystalReportViewer.ReportSource = _Report;
+            if (_Old != null)
+                _Old.Close();
         }
 
         private void bt_Search_Click(object sender, EventArgs e)

@@ -1,6 +1,7 @@
 // STAND-IN for the Crystal Reports engine and its Windows Forms viewer, which are not rebuilt
-// here. ReportClass keeps the data it is given; the viewer shows that data as plain text lines,
-// table by table, and PrintReport writes the same lines to standard output in place of a printer.
+// here. ReportClass keeps the data it is given until it is closed; the viewer shows that data as
+// plain text lines, table by table, and PrintReport writes the same lines to standard output in
+// place of a printer.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -16,6 +17,14 @@ namespace CrystalDecisions.CrystalReports.Engine
         public void SetDataSource(DataSet dataSet)
         {
             DataSource = dataSet;
+        }
+
+        /// <summary>
+        /// Releases the report's data; a closed report has nothing left to show.
+        /// </summary>
+        public void Close()
+        {
+            DataSource = null;
         }
     }
 }
