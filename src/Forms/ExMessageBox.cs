@@ -14,7 +14,7 @@ namespace SupportLibrary.Forms
         /// icon column and margins. A widest line of 300 px gives a form 380 px wide. MinimumSize
         /// still keeps the form at least 264 wide.
         /// </summary>
-        private const int MINSIZE = 80;
+        private const int EXTRA_WIDTH = 80;
         #endregion const
 
         #region Constructor
@@ -69,7 +69,7 @@ namespace SupportLibrary.Forms
                 SizeF size = getMaxSize(getLineColect(Message), g, this.lb_Message.Font);
                 g.Dispose();
                 // Setting Size raises SizeChanged, which re-centres the button panel.
-                this.Size = new Size(Math.Max(this.MinimumSize.Width, MINSIZE + (int)size.Width), this.Size.Height);
+                this.Size = new Size(Math.Max(this.MinimumSize.Width, EXTRA_WIDTH + (int)size.Width), this.Size.Height);
             }
 
         }
@@ -284,14 +284,12 @@ namespace SupportLibrary.Forms
                 return c;
             }
             int pos = -1;
-            string substring = "";
             do
             {
                 pos = s.IndexOf(token);
                 if (pos >= 0)
                 {
-                    substring = s.Substring(0, pos);
-                    c.Add(substring);
+                    c.Add(s.Substring(0, pos));
                     s = s.Substring(pos + 1);
                 }
                 else if (s != "")

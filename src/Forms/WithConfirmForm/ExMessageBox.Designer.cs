@@ -6,7 +6,7 @@ namespace SupportLibrary.Forms.WithConfirmForm
 {
     partial class ExMessageBox : Form , IMessageBoxWithConfirm
     {
-        private const int MINSIZE = 80;
+        private const int EXTRA_WIDTH = 80;
         private System.Windows.Forms.Panel panel_Icon;
         private System.Windows.Forms.Panel panel_Buttons;
         private System.Windows.Forms.Label lb_Message;        
@@ -18,9 +18,9 @@ namespace SupportLibrary.Forms.WithConfirmForm
             set {
                 lb_Message.Text = value;
                 System.Drawing.Graphics g = this.CreateGraphics();
-                System.Drawing.SizeF size = ExMessageBox.getMaxSize(ExMessageBox.getLineColect(Message),g,this.lb_Message.Font);
+                System.Drawing.SizeF size = getMaxSize(getLineColect(Message), g, this.lb_Message.Font);
                 g.Dispose();
-                this.Size = new System.Drawing.Size(Math.Max(this.MinimumSize.Width, ExMessageBox.MINSIZE + (int)size.Width), this.Size.Height);
+                this.Size = new System.Drawing.Size(Math.Max(this.MinimumSize.Width, EXTRA_WIDTH + (int)size.Width), this.Size.Height);
             }
         }
 
@@ -74,22 +74,20 @@ namespace SupportLibrary.Forms.WithConfirmForm
         }
         private static List<string> getLineColect(string s)
         {
-            char appkey = '\n';
+            char token = '\n';
             List<string> list = new List<string>();
             if (s == "")
             {
                 return list;
             }
-            int val = -1;
-            string sline = "";
+            int pos = -1;
             do
             {
-                val = s.IndexOf(appkey);
-                if (val >= 0)
+                pos = s.IndexOf(token);
+                if (pos >= 0)
                 {
-                    sline = s.Substring(0, val);
-                    list.Add(sline);
-                    s = s.Substring(val + 1);
+                    list.Add(s.Substring(0, pos));
+                    s = s.Substring(pos + 1);
                 }
                 else
                 {
@@ -98,7 +96,7 @@ namespace SupportLibrary.Forms.WithConfirmForm
                         list.Add(s);
                     }
                 }
-            } while (val >= 0);
+            } while (pos >= 0);
             return list;
         }
 

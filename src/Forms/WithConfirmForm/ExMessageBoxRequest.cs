@@ -9,7 +9,7 @@ namespace SupportLibrary.Forms.WithConfirmForm
         /// <summary>
         /// Pixels added to the widest measured line to get the form width.
         /// </summary>
-        private const int MINSIZE = 80;
+        private const int EXTRA_WIDTH = 80;
         public string Message
         {
             get { return lb_Message.Text; }
@@ -46,11 +46,11 @@ namespace SupportLibrary.Forms.WithConfirmForm
             this.Text = caption;
             this.StartPosition = FormStartPosition.CenterScreen;
             System.Drawing.Graphics g = this.CreateGraphics();            
-            System.Drawing.SizeF size = ExMessageBoxRequest.getMaxSize(ExMessageBoxRequest.getLineColect(text),g,this.lb_Message.Font);
+            System.Drawing.SizeF size = getMaxSize(getLineColect(text), g, this.lb_Message.Font);
             g.Dispose();
             // Only the width changes. For example, a widest line of 300 px gives a form 380 px
             // wide, and the height is kept.
-            this.Size = new System.Drawing.Size(ExMessageBoxRequest.MINSIZE + (int)size.Width, this.Size.Height);
+            this.Size = new System.Drawing.Size(EXTRA_WIDTH + (int)size.Width, this.Size.Height);
             this.Message = text;
             return this.ShowDialog(handle);
         }
@@ -59,9 +59,9 @@ namespace SupportLibrary.Forms.WithConfirmForm
             if (text.Trim() == "") return DialogResult.None;
             this.StartPosition = FormStartPosition.CenterScreen;
             System.Drawing.Graphics g = this.CreateGraphics();
-            System.Drawing.SizeF size = ExMessageBoxRequest.getMaxSize(ExMessageBoxRequest.getLineColect(text), g, this.lb_Message.Font);
+            System.Drawing.SizeF size = getMaxSize(getLineColect(text), g, this.lb_Message.Font);
             g.Dispose();
-            this.Size = new System.Drawing.Size(ExMessageBoxRequest.MINSIZE + (int)size.Width, this.Size.Height);
+            this.Size = new System.Drawing.Size(EXTRA_WIDTH + (int)size.Width, this.Size.Height);
             this.Message = text;
             return this.ShowDialog();
         }
@@ -90,22 +90,20 @@ namespace SupportLibrary.Forms.WithConfirmForm
         /// </summary>
         private static List<string> getLineColect(string s)
         {
-            char appkey = '\n';
+            char token = '\n';
             List<string> list = new List<string>();
             if (s == "")
             {
                 return list;
             }
-            int val = -1;
-            string sline = "";
+            int pos = -1;
             do
             {
-                val = s.IndexOf(appkey);
-                if (val >= 0)
+                pos = s.IndexOf(token);
+                if (pos >= 0)
                 {
-                    sline = s.Substring(0, val);
-                    list.Add(sline);
-                    s = s.Substring(val + 1);  
+                    list.Add(s.Substring(0, pos));
+                    s = s.Substring(pos + 1);  
                 }
                 else
                 {
@@ -114,7 +112,7 @@ namespace SupportLibrary.Forms.WithConfirmForm
                         list.Add(s);
                     }
                 }
-            } while (val >= 0);
+            } while (pos >= 0);
             return list;
         }        
 
