@@ -109,9 +109,9 @@ namespace SupportLibrary.BackupData
             return true;
         }
 
-        public bool backup(ConnectInfo connectinfo, string filerestore_path)
+        public bool backup(ConnectInfo connectinfo, string filebackup_path)
         {
-            Stream file = File.Open(filerestore_path, FileMode.Create);
+            Stream file = File.Open(filebackup_path, FileMode.Create);
             StreamWriter sw = new StreamWriter(file);
 
             ProcessStartInfo procStartInfo = new ProcessStartInfo();
@@ -120,8 +120,8 @@ namespace SupportLibrary.BackupData
             string myParams = string.Format(@" -u{0} -p{1} -h{2} {3} {4} -P{5}", quoteArgument(connectinfo.User), quoteArgument(connectinfo.Pass), quoteArgument(connectinfo.Server), "--default-character-set=utf8", quoteArgument(connectinfo.DBName), connectinfo.Port.ToString());
             FileInfo file_app = new FileInfo(this.GetType().Assembly.Location);
             // mysqldump.exe must sit in bin under this assembly's folder; error code 9 otherwise.
-            string mysql_path = file_app.Directory.FullName + "\\bin\\mysqldump.exe";
-            file_app = new FileInfo(mysql_path);
+            string mysqldump_path = file_app.Directory.FullName + "\\bin\\mysqldump.exe";
+            file_app = new FileInfo(mysqldump_path);
             if (!file_app.Exists)
             {
                 sw.Close();
@@ -134,7 +134,7 @@ namespace SupportLibrary.BackupData
             try
             {
 
-                procStartInfo.FileName = mysql_path;
+                procStartInfo.FileName = mysqldump_path;
                 procStartInfo.RedirectStandardError = true;
                 procStartInfo.RedirectStandardInput = false;
                 procStartInfo.RedirectStandardOutput = true;

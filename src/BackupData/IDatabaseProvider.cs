@@ -3,8 +3,7 @@ using Entities.Commons;
 namespace SupportLibrary.BackupData
 {
     /// <summary>
-    /// Database operations for backup; each returns a bool result, and backup takes its file path
-    /// in a parameter named filerestore_path.
+    /// Database operations for backup; each returns a bool result.
     /// </summary>
     public interface IDatabaseProvider
     {
@@ -14,6 +13,6 @@ namespace SupportLibrary.BackupData
 
         bool restore(ConnectInfo connectinfo,string filerestore_path);
 
-        bool backup(ConnectInfo connectinfo, string filerestore_path);
+        bool backup(ConnectInfo connectinfo, string filebackup_path);
     }
 }
