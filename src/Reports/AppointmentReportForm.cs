@@ -93,8 +93,7 @@ namespace SupportLibrary.Reports
                 AbstractServiceFactory factory = AbstractServiceFactory.getServiceFactory();
                 ISevicesLib.IBusinessServices businessService = factory.CreateBusinessServices();
 
-                IList<AppointmentEntity> nlist = businessService.SelectAllAppointment();
-                list = Filter(nlist);
+                list = Filter(businessService.SelectAllAppointment());
                 _Result.tb_CommonData.Addtb_CommonDataRow("", "");
             }
 
@@ -247,10 +246,10 @@ namespace SupportLibrary.Reports
         public void InitAppointmentState()
         {
             this.cbb_State.Items.Clear();
-            this.cbb_State.Items.Add(new AppointmentStateEntity((short)(-1), ""));
-            this.cbb_State.Items.Add(new AppointmentStateEntity((short)(1), "Chưa thực hiện"));
-            this.cbb_State.Items.Add(new AppointmentStateEntity((short)(2), "Đã thực hiện cuộc hẹn"));
-            this.cbb_State.Items.Add(new AppointmentStateEntity((short)(3), "Lỡ hẹn"));
+            this.cbb_State.Items.Add(new AppointmentStateEntity(-1, ""));
+            this.cbb_State.Items.Add(new AppointmentStateEntity(1, "Chưa thực hiện"));
+            this.cbb_State.Items.Add(new AppointmentStateEntity(2, "Đã thực hiện cuộc hẹn"));
+            this.cbb_State.Items.Add(new AppointmentStateEntity(3, "Lỡ hẹn"));
             // Selecting index 0 raises SelectedIndexChanged, which sets State to the -1 entry.
             this.cbb_State.SelectedIndex = 0;
         }
